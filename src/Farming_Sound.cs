@@ -1,0 +1,123 @@
+using UnityEngine;
+
+public class Farming_Sound : MonoBehaviour {
+
+    /// <summary>
+    /// Values 0 to 4 double as indexes into clips, so the clips array must follow this order.
+    /// </summary>
+    public enum SOURCE
+    {
+        none = -1,       
+        backgroundmusic,  
+        missioncomplete,    
+        missionfail,     
+        buttonclick,      
+        buttonhover
+
+    }
+
+    public AudioClip[] clips;
+    /// <summary>
+    /// Holds the last clip requested through the public play methods.
+    /// </summary>
+    public SOURCE sourceControl;
+
+	// Use this for initialization
+	void Start () {
+        sourceControl = SOURCE.backgroundmusic;
+        sourceControl = SOURCE.none;
+	}
+
+    /// <summary>
+    /// Unity also calls Reset in the editor when the component is added or reset.
+    /// </summary>
+    public void Reset()
+    {
+        sourceControl = SOURCE.none;
+    }
+
+    //for public call
+    public void BackgroundMusicPlay()
+    {
+        sourceControl = SOURCE.backgroundmusic;
+        PlayClip((int)sourceControl);
+    }
+
+    public void MisionCompletePlay()
+    {
+        sourceControl = SOURCE.missioncomplete;
+        PlayClip((int)sourceControl);
+    }
+
+    public void MissionFailPlay()
+    {
+        sourceControl = SOURCE.missionfail;
+        PlayClip((int)sourceControl);
+    }
+
+    public void ButtonClickPlay()
+    {
+        sourceControl = SOURCE.buttonclick;
+        PlayClip((int)sourceControl);
+    }
+
+    public void ButtonHoverPlay()
+    {
+        sourceControl = SOURCE.buttonhover;
+        PlayClip((int)sourceControl);
+    }
+
+    /// <summary>
+    /// Each call creates a new named GameObject with its own AudioSource; an index outside 0 to 4
+    /// leaves that object empty.
+    /// </summary>
+    public void PlayClip(int index)
+    {
+        GameObject gameObject = new GameObject();
+        switch (index)
+        {
+            // Only the background music is set as the source clip and looped; the other clips play
+            // once through PlayOneShot.
+            case 0:
+                gameObject.name = "background music";
+                AudioSource audioSource0 = gameObject.AddComponent<AudioSource>();
+                audioSource0.clip = clips[index];
+                audioSource0.loop = true;
+                audioSource0.Play();
+                break;
+            case 1:
+                gameObject.name = "mission complete";
+                AudioSource audioSource1 = gameObject.AddComponent<AudioSource>();
+                audioSource1.PlayOneShot(clips[index]);
+                break;
+            case 2:
+                gameObject.name = "mission fail";
+                AudioSource audioSource2 = gameObject.AddComponent<AudioSource>();
+                audioSource2.PlayOneShot(clips[index]);
+                break;
+            case 3:
+                gameObject.name = "button click";
+                AudioSource audioSource3 = gameObject.AddComponent<AudioSource>();
+                audioSource3.PlayOneShot(clips[index]);
+                break;
+            case 4:
+                gameObject.name = "button hover";
+                AudioSource audioSource4 = gameObject.AddComponent<AudioSource>();
+                audioSource4.PlayOneShot(clips[index]);
+                break;
+            default:
+                break;
+        }
+
+    }
+
+    public void Disable()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update () {
+		
+	}
+}
