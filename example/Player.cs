@@ -69,7 +69,7 @@ public class Player
                 case "lift": Input.SetTouch(TouchPhase.Ended, Input.touchCount > 0 ? Input.GetTouch(0).position : new Vector2()); break;
                 case "enter":
                 case "exit": Engine.Trigger(Object(w[1]), Object(w[2]), w[0] == "enter"); break;
-                case "show": Show(w.Length > 1 ? Object(w[1]) : null); break;
+                case "show": Show(w.Length > 1 ? Object(string.Join(" ", w.Skip(1))) : null); break;
                 case "prefs":
                     foreach (var p in PlayerPrefs.All) output.WriteLine(p.Key + " = " + Format(p.Value));
                     break;

@@ -79,7 +79,7 @@ public class HarvesterDelivery : MonoBehaviour {
                 // delivered.
                 countProductDilivered = countProduct - (int)Mathf.Round(count);
                 countProduct -= countProductDilivered;
-                m_harvestControl.countProduct -= countProduct;
+                m_harvestControl.countProduct -= countProductDilivered;
                 UIManager.GetInstance().SetTxtCountWheat(countProduct);
                 m_trailer.countRice = countProductDilivered;
                 break;

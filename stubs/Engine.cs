@@ -194,7 +194,7 @@ namespace UnityEngine
             for (Type t = source.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
                     object value = f.GetValue(source);
                     if (value is Object o && map.TryGetValue(o, out Object inside)) value = inside;
                     else if (value is Array array)
