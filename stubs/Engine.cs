@@ -15,6 +15,8 @@ namespace UnityEngine
         public static readonly List<GameObject> Objects = new List<GameObject>();
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
+        /// <summary>The scene's behaviours, in the order they were added.</summary>
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
@@ -39,7 +41,12 @@ namespace UnityEngine
         /// <summary>Takes the object and its children out of the scene: it gets no messages until instantiated.</summary>
         public static GameObject MakePrefab(GameObject go)
         {
-            foreach (GameObject o in Tree(go)) { o.prefab = true; Objects.Remove(o); }
+            foreach (GameObject o in Tree(go))
+            {
+                o.prefab = true;
+                Objects.Remove(o);
+                behaviours.RemoveAll(b => b.gameObject == o);
+            }
             return go;
         }
 
@@ -56,6 +63,7 @@ namespace UnityEngine
             pendingScene = null;
             foreach (GameObject go in Objects.ToList()) MarkDestroyed(go);
             Objects.Clear();
+            behaviours.Clear();
             coroutines.Clear();
             invokes.Clear();
             building = true;
@@ -70,6 +78,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in Objects) MarkDestroyed(go);
             Objects.Clear();
+            behaviours.Clear();
             resources.Clear();
             coroutines.Clear();
             invokes.Clear();
@@ -93,10 +102,12 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToList()) Wake(child.gameObject);
         }
 
+        static readonly string[] frameMessages = { "Start", "FixedUpdate", "Update", "LateUpdate" };
+
+        /// <summary>The live behaviours that have any per-frame message.</summary>
         static IEnumerable<MonoBehaviour> Live() =>
-            Objects.ToList().Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<MonoBehaviour>().ToList())
-                .Where(b => b.enabled && b.awoken && !b.destroyed && b.gameObject.activeInHierarchy);
+            behaviours.ToList().Where(b => (b.hasFrameMessages ??= frameMessages.Any(n => Method(b.GetType(), n, 0) != null))
+                && b.enabled && b.awoken && !b.destroyed && b.gameObject.activeInHierarchy);
 
         /// <summary>One frame of 0.02 s: Start, FixedUpdate, Update, coroutines, invokes, LateUpdate, then a requested scene.</summary>
         public static void Frame()
@@ -135,18 +146,23 @@ namespace UnityEngine
         /// <summary>Calls the named method, whatever its access and in base classes too; looked up once a type.</summary>
         public static void Send(MonoBehaviour target, string name, params object[] args)
         {
-            Type type = target.GetType();
-            if (!messages.TryGetValue((type, name), out MethodInfo method))
-            {
-                for (Type t = type; method == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                    method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
-                messages[(type, name)] = method;
-            }
+            MethodInfo method = Method(target.GetType(), name, args.Length);
             if (method == null) return;
             // As in Unity, an exception in one script is logged and the frame goes on.
             try { method.Invoke(target, args); }
             catch (TargetInvocationException e) { LogException(e.InnerException); }
+        }
+
+        static MethodInfo Method(Type type, string name, int argCount)
+        {
+            if (!messages.TryGetValue((type, name), out MethodInfo method))
+            {
+                for (Type t = type; method == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == argCount);
+                messages[(type, name)] = method;
+            }
+            return method;
         }
 
         public static void LogException(Exception e)
@@ -211,7 +227,12 @@ namespace UnityEngine
         internal static void Destroy(Object o)
         {
             if (o is GameObject go) { go.transform.SetParent(null); MarkDestroyed(go); }
-            else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
+            else if (o is Component c)
+            {
+                c.destroyed = true;
+                c.gameObject.components.Remove(c);
+                behaviours.Remove(c as MonoBehaviour);
+            }
             else if (o != null) o.destroyed = true;
         }
 
@@ -222,6 +243,7 @@ namespace UnityEngine
                 o.destroyed = true;
                 foreach (Component c in o.components) c.destroyed = true;
                 Objects.Remove(o);
+                behaviours.RemoveAll(b => b.gameObject == o);
             }
         }
     }

@@ -81,6 +81,7 @@ namespace UnityEngine
         {
             c.owner = this;
             components.Add(c);
+            if (c is MonoBehaviour b && !prefab) Engine.behaviours.Add(b);
         }
     }
 
@@ -103,6 +104,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal bool awoken, started;
+        [NonSerialized] internal bool? hasFrameMessages;
 
         /// <summary>Runs the routine up to its first yield now; the engine resumes it in later frames.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
