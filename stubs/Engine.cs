@@ -76,7 +76,7 @@ namespace UnityEngine
         /// <summary>Clears the scene, resources, time and input, for a new start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in Objects) MarkDestroyed(go);
+            foreach (GameObject go in Objects.ToList()) MarkDestroyed(go);
             Objects.Clear();
             behaviours.Clear();
             resources.Clear();

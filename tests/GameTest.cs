@@ -38,4 +38,15 @@ public abstract class GameTest : IDisposable
     protected static GameObject Obj(string name) => Player.Find(name);
     protected static T Get<T>(string name) => Player.Find(name).GetComponent<T>();
     protected static string Label(string name) => Get<Text>(name).text;
+    protected static bool Shown(string name) => Player.Find(name).activeSelf;
+    protected static string TextureOf(string name) => Get<MeshRenderer>(name).sharedMaterial.mainTexture.name;
+
+    protected static void Near(Vector3 expected, Vector3 actual) =>
+        Assert.True((expected - actual).magnitude < 1e-3f, $"expected {expected}, got {actual}");
+
+    /// <summary>One enter command for each of count objects named prefix0, prefix1, ...</summary>
+    protected void EnterEach(string mover, string prefix, int from, int count)
+    {
+        for (int i = from; i < from + count; i++) Run($"enter {mover} {prefix}{i}");
+    }
 }
