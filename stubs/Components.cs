@@ -37,10 +37,13 @@ namespace UnityEngine
         {
             get
             {
-                if (!ownMaterial) { sharedMaterial = sharedMaterial == null ? new Material((Shader)null) : new Material(sharedMaterial); ownMaterial = true; }
+                if (!ownMaterial)
+                {
+                    sharedMaterial = sharedMaterial == null ? new Material((Shader)null) : new Material(sharedMaterial);
+                    ownMaterial = true;
+                }
                 return sharedMaterial;
             }
-            set { sharedMaterial = value; ownMaterial = true; }
         }
     }
 
@@ -54,7 +57,6 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) : this(source.shader) { name = source.name; mainTexture = source.mainTexture; floats = new Dictionary<string, float>(source.floats); }
         public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
     }
 
     public class Shader : Object

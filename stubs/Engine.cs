@@ -60,12 +60,7 @@ namespace UnityEngine
         /// <summary>Destroys the scene's objects and builds the scene registered under the index.</summary>
         public static void LoadScene(int index)
         {
-            pendingScene = null;
-            foreach (GameObject go in Objects.ToList()) MarkDestroyed(go);
-            Objects.Clear();
-            behaviours.Clear();
-            coroutines.Clear();
-            invokes.Clear();
+            ClearScene();
             building = true;
             scenes[index]();
             building = false;
@@ -73,16 +68,21 @@ namespace UnityEngine
             foreach (GameObject go in Objects.Where(o => o.transform.parent == null).ToList()) Wake(go);
         }
 
-        /// <summary>Clears the scene, resources, time and input, for a new start.</summary>
-        public static void Reset()
+        static void ClearScene()
         {
+            pendingScene = null;
             foreach (GameObject go in Objects.ToList()) MarkDestroyed(go);
             Objects.Clear();
             behaviours.Clear();
-            resources.Clear();
             coroutines.Clear();
             invokes.Clear();
-            pendingScene = null;
+        }
+
+        /// <summary>Clears the scene, resources, time and input, for a new start.</summary>
+        public static void Reset()
+        {
+            ClearScene();
+            resources.Clear();
             frameCount = 0;
             SceneIndex = -1;
             QuitRequested = false;
@@ -144,7 +144,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method, whatever its access and in base classes too; looked up once a type.</summary>
-        public static void Send(MonoBehaviour target, string name, params object[] args)
+        internal static void Send(MonoBehaviour target, string name, params object[] args)
         {
             MethodInfo method = Method(target.GetType(), name, args.Length);
             if (method == null) return;
