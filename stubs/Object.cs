@@ -53,7 +53,6 @@ namespace UnityEngine
             transform = components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform();
             Attach(transform);
             Engine.Register(this);
-            foreach (Type t in components.Where(t => t != typeof(RectTransform))) AddComponent(t);
         }
 
         public bool activeSelf => active;
