@@ -205,7 +205,8 @@ public class UIManager : MonoBehaviour
             m_CameraFollow.ChangeTarget(m_TargetTractor);
             m_SliderCarControl.ChangeTruckControl(m_Tractor.GetComponent<TractorController>());
             m_SliderSteer.ChangeTruckControl(m_Tractor.GetComponent<TractorController>());
-            m_Harvest.GetComponent<TractorController>().Thrust(0f);
+            // The harvester controller being left is the enabled one, which the sliders drove.
+            m_Harvest.GetComponents<TractorController>()[m_Harvest.GetComponents<TractorController>()[0].isActiveAndEnabled ? 0 : 1].Thrust(0f);
             EnableControlTractor();
             switchTruck = false;
         }
@@ -687,9 +688,11 @@ public class UIManager : MonoBehaviour
             SetMoney(PlayerPrefs.GetInt(DataInfo.Money));
             lockHarvester.SetActive(false);
 
-            // The sliders are taken over by the new harvester only while the tractor is the
-            // vehicle being driven.
-            if (!switchTruck)
+            // As in ChoooseHarveter2: the new harvester's controller takes over, and the sliders
+            // are rebound only while the harvester is the vehicle being driven.
+            m_Harvest.GetComponents<TractorController>()[0].enabled = false;
+            m_Harvest.GetComponents<TractorController>()[1].enabled = true;
+            if (switchTruck)
             {
                 m_SliderCarControl.ChangeTruckControl(m_Harvest.GetComponents<TractorController>()[1]);
                 m_SliderSteer.ChangeTruckControl(m_Harvest.GetComponents<TractorController>()[1]);

@@ -146,6 +146,8 @@ public class DrivingTests : GameTest
         Run("UIManager.ChangeTruck", "Throttle/SliderCarControl.CheckKeyHold", "slider Throttle 0.5", "wait 0.1");
         Assert.Equal(50f, Wheel("Harvester2WheelRL").motorTorque);
         Assert.Equal(0f, Wheel("Harvester1WheelRL").motorTorque);
+        Run("UIManager.ChangeTruck", "wait 0.1");
+        Assert.Equal(0f, Wheel("Harvester2WheelRL").motorTorque);
     }
 
     [Fact]

@@ -63,6 +63,12 @@ public class ShopTests : GameTest
         Run("UIManager.BuyHarvester");
         Assert.Equal(9000, PlayerPrefs.GetInt("Money"));
         Assert.True(Shown("Harvester2"));
+        Run("UIManager.Shop_Back", "Throttle/SliderCarControl.CheckKeyHold", "slider Throttle 0.5", "wait 0.1");
+        Assert.Equal(50f, Get<WheelCollider>("TractorWheelRL").motorTorque);
+        Assert.Equal(0f, Get<WheelCollider>("Harvester2WheelRL").motorTorque);
+        Run("UIManager.ChangeTruck", "slider Throttle 0.5", "wait 0.1");
+        Assert.Equal(50f, Get<WheelCollider>("Harvester2WheelRL").motorTorque);
+        Assert.Equal(0f, Get<WheelCollider>("Harvester1WheelRL").motorTorque);
         Run("UIManager.ChoooseHarveter2");
         Assert.False(Obj("Harvester").GetComponents<TractorController>()[0].enabled);
         Assert.True(Obj("Harvester").GetComponents<TractorController>()[1].enabled);
