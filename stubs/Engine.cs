@@ -291,7 +291,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         public static Touch GetTouch(int index) => touches[index];
 
-        public static void SetAxis(string axisName, float value) => axes[axisName] = value;
+        public static void SetAxis(string axisName, float value) => axes[axisName] = Mathf.Clamp(value, -1f, 1f);
         /// <summary>The key is down during the next frame.</summary>
         public static void PressKey(KeyCode key) => keysDown.Add(key);
         /// <summary>One finger, seen in the next frame; after Began or Moved it rests, after Ended it is gone.</summary>
