@@ -63,7 +63,7 @@ public class Player
                 case "slider": Object(w[1]).GetComponent<Slider>().value = Number(w[2]); break;
                 case "axis": Input.SetAxis(w[1], Number(w[2])); break;
                 case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); break;
-                case "key": Input.PressKey(Enum.Parse<KeyCode>(w[1])); break;
+                case "key": Input.PressKey(Enum.TryParse(w[1], out KeyCode key) ? key : throw new CommandException("unknown key: " + w[1])); break;
                 case "touch": Input.SetTouch(TouchPhase.Began, new Vector2(Number(w[1]), Number(w[2]))); break;
                 case "drag": Input.SetTouch(TouchPhase.Moved, new Vector2(Number(w[1]), Number(w[2]))); break;
                 case "lift": Input.SetTouch(TouchPhase.Ended, Input.touchCount > 0 ? Input.GetTouch(0).position : new Vector2()); break;
@@ -131,9 +131,10 @@ public class Player
             output.WriteLine($"  children ({t.childCount}): " + string.Join(", ", Enumerable.Range(0, Math.Min(t.childCount, 12)).Select(i => t.GetChild(i).name)) + (t.childCount > 12 ? ", ..." : ""));
         foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform)))
         {
-            var members = c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance)
+            var members = c.GetType().GetMembers(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
                 .Where(m => m.DeclaringType.IsSubclassOf(typeof(Component)) && m.Name != "material")
-                .Select(m => m is FieldInfo f ? (m.Name, f.GetValue(c)) : m is PropertyInfo p && p.GetIndexParameters().Length == 0 ? (m.Name, p.GetValue(c)) : (null, null))
+                .Select(m => m is FieldInfo f && (f.IsPublic || f.IsDefined(typeof(SerializeField))) ? (m.Name, f.GetValue(c))
+                    : m is PropertyInfo p && p.GetGetMethod() != null && p.GetIndexParameters().Length == 0 ? (m.Name, p.GetValue(c)) : (null, null))
                 .Where(m => m.Item1 != null);
             output.WriteLine($"  {c.GetType().Name}: " + string.Join(", ", members.Select(m => m.Item1 + "=" + Format(m.Item2))));
         }
@@ -142,7 +143,7 @@ public class Player
     static string Format(object value) => value switch
     {
         null => "null",
-        Material m => $"Material(shader {Format(m.shader)}, texture {Format(m.mainTexture)})",
+        Material m => $"Material(shader {Format(m.shader)}, texture {Format(m.mainTexture)}{string.Concat(m.floats.Select(p => $", {p.Key} {Format(p.Value)}"))})",
         UnityEngine.Object o => o ? o.name : "null",
         string s => s,
         float f => f.ToString("0.###", CultureInfo.InvariantCulture),

@@ -53,7 +53,7 @@ namespace UnityEngine
     {
         public Shader shader;
         public Texture mainTexture;
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) : this(source.shader) { name = source.name; mainTexture = source.mainTexture; floats = new Dictionary<string, float>(source.floats); }
         public void SetFloat(string name, float value) => floats[name] = value;
