@@ -92,9 +92,9 @@ public class MissionTests : GameTest
         StartLevel(5);
         Assert.True(Shown("FieldRiceYoung"));
         Run("UIManager.TapTobeContinue", "enter Tractor ConnectWater", "enter TrailerWater Patch0");
-        Assert.False(Get<FieldMesh>("Patch0").keyActive);
+        Assert.False(Get<FieldMesh>("Patch0").keyActive || Shown("WaterFlow"));
         Run("UIManager.WaterEnable");
-        Assert.True(Shown("controlWater_Water"));
+        Assert.True(Shown("WaterFlow"));
         EnterEach("TrailerWater", "Patch", 0, 290);
         Assert.False(Shown("DialogComplete"));
         Run("enter TrailerWater Patch290");
