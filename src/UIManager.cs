@@ -139,9 +139,9 @@ public class UIManager : MonoBehaviour
         // Registering here, before any Start runs, keeps Instance from loading a second copy from
         // the prefab when other objects ask for it early.
         m_instance = this;
-        // Every load of this scene overwrites the stored money with 10000 before Start reads it,
-        // so the HUD and shop always begin at 10000.
-        PlayerPrefs.SetInt(DataInfo.Money, 10000);
+        // Stored money is kept from load to load; 10000 is given only when none is stored yet.
+        if (!PlayerPrefs.HasKey(DataInfo.Money))
+            PlayerPrefs.SetInt(DataInfo.Money, 10000);
     }
     void Start()
     {

@@ -14,8 +14,8 @@ public class LevelTests : GameTest
         Assert.Equal(2, Engine.SceneIndex);
         Assert.True(Shown("DialogInfo"));
         Assert.Equal(DataInfo.InfomationLevel[0], Label("InfoText"));
-        Assert.Equal("10000", Label("MoneyText"));
-        Assert.Equal(10000, PlayerPrefs.GetInt("Money"));
+        Assert.Equal("100", Label("MoneyText"));
+        Assert.Equal(100, PlayerPrefs.GetInt("Money"));
         Assert.Equal("00:00", Label("TimeText"));
         Assert.All(Enumerable.Range(0, 300), i => Assert.Equal("textureground1", TextureOf("Patch" + i)));
     }
@@ -128,12 +128,12 @@ public class LevelTests : GameTest
     {
         StartLevel(0);
         Run("UIManager.PlusMoney 100");
-        Assert.Equal(10100, PlayerPrefs.GetInt("Money"));
-        Assert.Equal("10100", Label("MoneyText"));
+        Assert.Equal(200, PlayerPrefs.GetInt("Money"));
+        Assert.Equal("200", Label("MoneyText"));
         Run("wait 0.3");
         Assert.NotEqual(Vector3.one, Obj("MoneyText").transform.localScale);
         Run("UIManager.PlusMoney 50", "wait 1.6");
-        Assert.Equal("10150", Label("MoneyText"));
+        Assert.Equal("250", Label("MoneyText"));
         Assert.Equal(Vector3.one, Obj("MoneyText").transform.localScale);
         Run("UIManager.SetMoney 700");
         Assert.Equal(700, PlayerPrefs.GetInt("Money"));

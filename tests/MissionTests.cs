@@ -121,8 +121,8 @@ public class MissionTests : GameTest
         Assert.Equal("0", Label("WheatText"));
         Assert.True(Shown("RiceOnTrailer"));
         Run("enter Trailer Granary");
-        Assert.Equal(10130, PlayerPrefs.GetInt("Money"));
-        Assert.Equal("10130", Label("MoneyText"));
+        Assert.Equal(230, PlayerPrefs.GetInt("Money"));
+        Assert.Equal("230", Label("MoneyText"));
         Assert.False(Shown("RiceOnTrailer"));
         Assert.True(Shown("DialogComplete"));
     }
@@ -139,7 +139,7 @@ public class MissionTests : GameTest
         Run("enter Harvester Wheat10");
         Assert.Equal("7", Label("WheatText"));
         Run("enter Trailer Granary");
-        Assert.Equal(10004, PlayerPrefs.GetInt("Money"));
+        Assert.Equal(104, PlayerPrefs.GetInt("Money"));
         Assert.False(Shown("DialogComplete"));
     }
 
@@ -191,7 +191,7 @@ public class MissionTests : GameTest
         Assert.False(Shown("PigInCage"));
         Assert.True(Shown("PigOnTrailer") && Shown("EndLevel7"));
         Run("enter Tractor EndLevel7");
-        Assert.Equal("10150", Label("MoneyText"));
+        Assert.Equal("250", Label("MoneyText"));
         Assert.True(Shown("DialogComplete"));
     }
 
@@ -202,7 +202,7 @@ public class MissionTests : GameTest
         Run("UIManager.TapTobeContinue", "enter Tractor ConnectTrailer", "enter Tractor CheckLevel10");
         Assert.True(Shown("WheatOnTrailer") && Shown("EndLevel10"));
         Run("enter Tractor EndLevel10");
-        Assert.Equal(10100, PlayerPrefs.GetInt("Money"));
+        Assert.Equal(200, PlayerPrefs.GetInt("Money"));
         Assert.StartsWith("After completing all missions", Label("FinalText"));
         Assert.True(Shown("DialogComplete"));
         Run("UIManager.TagDialogComplete");

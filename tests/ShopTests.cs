@@ -4,7 +4,12 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    public ShopTests() => StartLevel(0);
+    /// <summary>A saved game with 10000 to spend.</summary>
+    public ShopTests()
+    {
+        PlayerPrefs.SetInt("Money", 10000);
+        StartLevel(0);
+    }
 
     [Fact]
     public void J20_SoundStepsAreSavedAppliedAndBounded()
@@ -49,6 +54,7 @@ public class ShopTests : GameTest
         Assert.False(Get<Rigidbody>("Tractor").isKinematic);
         Run("key R");
         StartLevel(0);
+        Assert.Equal("9500", Label("MoneyText"));
         Assert.Equal("m_TextureTractor2", TextureOf("BodyPart1"));
         Assert.True(Shown("imageChoose2"));
     }
