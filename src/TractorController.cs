@@ -144,12 +144,11 @@ public class TractorController : MonoBehaviour
             wheelColliders[1].motorTorque = _thrust;
         }
 
-        // Above the limit, rear motorTorque is not written, so the rear wheels keep the last
-        // torque they were given.
-        if(rearWheelDrive && velocity < this.maxSpeed)
+        // Above the limit the rear wheels get no torque.
+        if(rearWheelDrive)
         {
-            wheelColliders[2].motorTorque = _thrust;
-            wheelColliders[3].motorTorque = _thrust;   
+            wheelColliders[2].motorTorque = velocity < this.maxSpeed ? _thrust : 0f;
+            wheelColliders[3].motorTorque = velocity < this.maxSpeed ? _thrust : 0f;   
         }
         // A throttle from -0.1 to 0.2 counts as idle and holds the front wheels with 700 brake
         // torque. The decaying slider settles into this band.

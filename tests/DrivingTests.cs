@@ -26,6 +26,11 @@ public class DrivingTests : GameTest
         Assert.Equal(0f, Get<Slider>("Throttle").value);
         Assert.Equal(700f, Wheel("TractorWheelFL").brakeTorque);
         Assert.Equal(0f, Wheel("TractorWheelFR").steerAngle);
+        Run("Throttle/SliderCarControl.CheckKeyHold", "slider Throttle 1", "wait 0.1");
+        Assert.Equal(100f, Wheel("TractorWheelRL").motorTorque);
+        Get<Rigidbody>("Tractor").velocity = new Vector3(0, 0, 10);
+        Run("slider Throttle 0", "wait 0.1");
+        Assert.Equal(0f, Wheel("TractorWheelRL").motorTorque);
     }
 
     [Fact]
