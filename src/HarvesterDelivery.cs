@@ -81,18 +81,18 @@ public class HarvesterDelivery : MonoBehaviour {
                 countProduct -= countProductDilivered;
                 m_harvestControl.countProduct -= countProductDilivered;
                 UIManager.GetInstance().SetTxtCountWheat(countProduct);
-                m_trailer.countRice = countProductDilivered;
+                m_trailer.countRice += countProductDilivered;
                 break;
             }
 
             yield return new WaitForFixedUpdate();
         }
 
-        // After a full unload the trailer gets the whole load, and every counter and the UI reset
-        // to zero.
+        // After a full unload the rest of the load is added to the trailer's, and every counter and
+        // the UI reset to zero.
         if (count <= 0)
         {
-            m_trailer.countRice = countProduct;
+            m_trailer.countRice += countProduct;
             countProduct = 0;
             m_harvestControl.countProduct = 0;
             UIManager.GetInstance().SetTxtCountWheat(0);

@@ -138,8 +138,10 @@ public class MissionTests : GameTest
         Assert.Equal("close", Get<Animator>("Pipe2").triggers[^1]);
         Run("enter Harvester Wheat10");
         Assert.Equal("7", Label("WheatText"));
+        Run("enter Trailer Harvester", "wait 2");
+        Assert.Equal(11, Get<Trailer>("Trailer").countRice);
         Run("enter Trailer Granary");
-        Assert.Equal(104, PlayerPrefs.GetInt("Money"));
+        Assert.Equal(111, PlayerPrefs.GetInt("Money"));
         Assert.False(Shown("DialogComplete"));
     }
 
