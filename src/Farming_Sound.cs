@@ -21,6 +21,10 @@ public class Farming_Sound : MonoBehaviour {
     /// Holds the last clip requested through the public play methods.
     /// </summary>
     public SOURCE sourceControl;
+    /// <summary>
+    /// The looping music object, replaced by the next music call.
+    /// </summary>
+    private GameObject music;
 
 	// Use this for initialization
 	void Start () {
@@ -68,8 +72,9 @@ public class Farming_Sound : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each call creates a new named GameObject with its own AudioSource; an index outside 0 to 4
-    /// leaves that object empty.
+    /// Each call creates a new named GameObject with its own AudioSource. A one-shot's object is
+    /// destroyed once its clip has played, the music's when the next music call replaces it, and
+    /// the empty object of an index outside 0 to 4 at once.
     /// </summary>
     public void PlayClip(int index)
     {
@@ -79,6 +84,8 @@ public class Farming_Sound : MonoBehaviour {
             // Only the background music is set as the source clip and looped; the other clips play
             // once through PlayOneShot.
             case 0:
+                if (music) Destroy(music);
+                music = gameObject;
                 gameObject.name = "background music";
                 AudioSource audioSource0 = gameObject.AddComponent<AudioSource>();
                 audioSource0.clip = clips[index];
@@ -89,23 +96,28 @@ public class Farming_Sound : MonoBehaviour {
                 gameObject.name = "mission complete";
                 AudioSource audioSource1 = gameObject.AddComponent<AudioSource>();
                 audioSource1.PlayOneShot(clips[index]);
+                Destroy(gameObject, clips[index].length);
                 break;
             case 2:
                 gameObject.name = "mission fail";
                 AudioSource audioSource2 = gameObject.AddComponent<AudioSource>();
                 audioSource2.PlayOneShot(clips[index]);
+                Destroy(gameObject, clips[index].length);
                 break;
             case 3:
                 gameObject.name = "button click";
                 AudioSource audioSource3 = gameObject.AddComponent<AudioSource>();
                 audioSource3.PlayOneShot(clips[index]);
+                Destroy(gameObject, clips[index].length);
                 break;
             case 4:
                 gameObject.name = "button hover";
                 AudioSource audioSource4 = gameObject.AddComponent<AudioSource>();
                 audioSource4.PlayOneShot(clips[index]);
+                Destroy(gameObject, clips[index].length);
                 break;
             default:
+                Destroy(gameObject);
                 break;
         }
 

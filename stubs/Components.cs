@@ -66,7 +66,10 @@ namespace UnityEngine
 
     public class Texture : Object { }
     public class Sprite : Object { }
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length;
+    }
     public class Camera : Behaviour { }
     public class ParticleSystem : Component { }
 

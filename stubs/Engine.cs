@@ -19,6 +19,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
+        internal static readonly List<(Object target, float due)> destroys = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static int? pendingScene;
         static bool building;
@@ -76,6 +77,7 @@ namespace UnityEngine
             behaviours.Clear();
             coroutines.Clear();
             invokes.Clear();
+            destroys.Clear();
         }
 
         /// <summary>Clears the scene, resources, time and input, for a new start.</summary>
@@ -109,7 +111,7 @@ namespace UnityEngine
             behaviours.ToList().Where(b => (b.hasFrameMessages ??= frameMessages.Any(n => Method(b.GetType(), n, 0) != null))
                 && b.enabled && b.awoken && !b.destroyed && b.gameObject.activeInHierarchy);
 
-        /// <summary>One frame of 0.02 s: Start, FixedUpdate, Update, coroutines, invokes, LateUpdate, then a requested scene.</summary>
+        /// <summary>One frame of 0.02 s: Start, FixedUpdate, Update, coroutines, invokes, timed destroys, LateUpdate, then a requested scene.</summary>
         public static void Frame()
         {
             frameCount++;
@@ -127,6 +129,11 @@ namespace UnityEngine
             {
                 invokes.Remove(call);
                 if (!call.target.destroyed) Send(call.target, call.method);
+            }
+            foreach (var late in destroys.Where(d => d.due <= Time.time + 1e-4f).ToList())
+            {
+                destroys.Remove(late);
+                Destroy(late.target);
             }
             foreach (MonoBehaviour b in Live().Where(b => b.started)) Send(b, "LateUpdate");
             Input.EndFrame();

@@ -35,6 +35,9 @@ namespace UnityEngine
         }
 
         public static void Destroy(Object o) => Engine.Destroy(o);
+
+        /// <summary>Destroys the object once the delay has passed.</summary>
+        public static void Destroy(Object o, float t) => Engine.destroys.Add((o, Time.time + t));
     }
 
     public class GameObject : Object

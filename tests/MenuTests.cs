@@ -94,5 +94,9 @@ public class MenuTests : GameTest
         Assert.True(music.loop);
         Assert.Equal("backgroundmusic", music.clip.name);
         Assert.Equal("missionfail", Get<AudioSource>("mission fail").oneShotClip.name);
+        Run("Farming_Sound.BackgroundMusicPlay", "Farming_Sound.ButtonClickPlay");
+        Assert.Single(Engine.Objects, o => o.name == "background music");
+        Run("wait 1");
+        Assert.DoesNotContain(Engine.Objects, o => o.name == "mission fail" || o.name == "button click");
     }
 }
