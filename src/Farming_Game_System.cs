@@ -25,6 +25,8 @@ public class Farming_Game_System : MonoBehaviour {
     public float percentLoading;
    
 	void Awake () {
+        // A new system loads anew, so a second new game in the session waits for its prefabs too.
+        isready = false;
         StartCoroutine(LoadData());
     }
 
