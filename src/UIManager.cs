@@ -337,13 +337,13 @@ public class UIManager : MonoBehaviour
     {
         switch (level)
         {
-            case 2: PlayerPrefs.SetInt(DataInfo.Achievement1, 1); break;
-            // Because the failed dialog also calls this, an achievement can unlock on a failed
-            // level when enough time is left.
+            // The failed dialog also calls this, but only once the clock has run out, so with no
+            // time left a failed level unlocks nothing.
+            case 2: if (currentTime > 0) PlayerPrefs.SetInt(DataInfo.Achievement1, 1); break;
             case 3: if (currentTime > 180) PlayerPrefs.SetInt(DataInfo.Achievement2, 1); break;
             case 4: if (currentTime > 180) PlayerPrefs.SetInt(DataInfo.Achievement3, 1); break;
             case 6: if (currentTime > 300) PlayerPrefs.SetInt(DataInfo.Achievement4, 1); break;
-            case 7: PlayerPrefs.SetInt(DataInfo.Achievement5, 1); break;
+            case 7: if (currentTime > 0) PlayerPrefs.SetInt(DataInfo.Achievement5, 1); break;
             default: break;
         }
     }
