@@ -837,20 +837,19 @@ public class UIManager : MonoBehaviour
         countWheat = value;
     }
     /// <summary>
-    /// Only the stored money and the HUD label change here. currentMoney and the shop label keep
-    /// their old values until SetMoney is called.
+    /// The earned money goes through SetMoney, so currentMoney and the shop label follow it.
     /// </summary>
     public void ChangeRiceToMoney(int value)
     {
         PlayerPrefs.SetInt(DataInfo.Money, PlayerPrefs.GetInt(DataInfo.Money) + value);
-        mTxtMoney.text = PlayerPrefs.GetInt(DataInfo.Money) + "";
+        SetMoney(PlayerPrefs.GetInt(DataInfo.Money));
         // The punch makes the money label pulse for 1.5 seconds when the amount goes up.
         iTween.PunchScale(mTxtMoney.gameObject, new Vector3(1f, 1f, 1f), 1.5f);
     }
     public void PlusMoney(int value)
     {
         PlayerPrefs.SetInt(DataInfo.Money, PlayerPrefs.GetInt(DataInfo.Money) + value);
-        mTxtMoney.text = PlayerPrefs.GetInt(DataInfo.Money) +"";
+        SetMoney(PlayerPrefs.GetInt(DataInfo.Money));
         iTween.PunchScale(mTxtMoney.gameObject, new Vector3(1f, 1f, 1f), 1.5f);
     }
 }
