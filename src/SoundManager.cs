@@ -21,8 +21,8 @@ public class SoundManager : MonoBehaviour
                 {
                     // The prefab must sit under a Resources folder at this path. If it is missing,
                     // Load returns null and Instantiate throws.
-                    GameObject _AcquisitionSettingOBJ = Instantiate(Resources.Load<GameObject>("Prefabs/SoundManager"));
-                    m_instance = _AcquisitionSettingOBJ.GetComponent<SoundManager>();
+                    GameObject gameObject = Instantiate(Resources.Load<GameObject>("Prefabs/SoundManager"));
+                    m_instance = gameObject.GetComponent<SoundManager>();
                 }
                 return m_instance;
             }
