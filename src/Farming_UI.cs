@@ -33,7 +33,7 @@ public class Farming_UI : MonoBehaviour {
     void Start () {
         // The loading menu at index 1 must have the bar as its first child. The static LoadingBar
         // depends on this Start having run.
-        loadingBar = menuLists[1].transform.GetChild(0);
+        loadingBar = menuLists[(int)MENU.loading].transform.GetChild(0);
         loadingBar.localPosition = new Vector3(0, -310, 0);
     }
 	
@@ -52,17 +52,17 @@ public class Farming_UI : MonoBehaviour {
         switch (index)
         {
             case 0:
-                ActiveAt(0);
+                ActiveAt((int)MENU.mainmenu);
                 break;
             case 1:               
                // Index 1 shows the loading menu first, then the gaming menu once the game system
                // is ready.
                StartCoroutine(LoadingNewGame(delegate
                 {
-                   ActiveAt(1);
+                   ActiveAt((int)MENU.loading);
                }, delegate
                {
-                   ActiveAt(2);
+                   ActiveAt((int)MENU.gaming);
                }));
                 break;
         }
