@@ -83,7 +83,7 @@ public class Farming_Sound : MonoBehaviour {
         {
             // Only the background music is set as the source clip and looped; the other clips play
             // once through PlayOneShot.
-            case 0:
+            case (int)SOURCE.backgroundmusic:
                 if (music) Destroy(music);
                 music = gameObject;
                 gameObject.name = "background music";
@@ -92,25 +92,25 @@ public class Farming_Sound : MonoBehaviour {
                 audioSource0.loop = true;
                 audioSource0.Play();
                 break;
-            case 1:
+            case (int)SOURCE.missioncomplete:
                 gameObject.name = "mission complete";
                 AudioSource audioSource1 = gameObject.AddComponent<AudioSource>();
                 audioSource1.PlayOneShot(clips[index]);
                 Destroy(gameObject, clips[index].length);
                 break;
-            case 2:
+            case (int)SOURCE.missionfail:
                 gameObject.name = "mission fail";
                 AudioSource audioSource2 = gameObject.AddComponent<AudioSource>();
                 audioSource2.PlayOneShot(clips[index]);
                 Destroy(gameObject, clips[index].length);
                 break;
-            case 3:
+            case (int)SOURCE.buttonclick:
                 gameObject.name = "button click";
                 AudioSource audioSource3 = gameObject.AddComponent<AudioSource>();
                 audioSource3.PlayOneShot(clips[index]);
                 Destroy(gameObject, clips[index].length);
                 break;
-            case 4:
+            case (int)SOURCE.buttonhover:
                 gameObject.name = "button hover";
                 AudioSource audioSource4 = gameObject.AddComponent<AudioSource>();
                 audioSource4.PlayOneShot(clips[index]);
