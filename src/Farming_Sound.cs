@@ -28,7 +28,6 @@ public class Farming_Sound : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        sourceControl = SOURCE.backgroundmusic;
         sourceControl = SOURCE.none;
 	}
 
