@@ -66,7 +66,7 @@ public class HarvesterDelivery : MonoBehaviour {
     /// </summary>
     IEnumerator DelayDeliver()
     {
-        float count = (countProduct);
+        float count = countProduct;
         while (count > 0)
         {
             if (keyActive)

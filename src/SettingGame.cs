@@ -31,7 +31,7 @@ public class SettingGame : MonoBehaviour
         imagePercentMusic.fillAmount = SoundMusic;
         // A missing key means slider steering. Start only reads this value; setContrloType applies
         // it to the controls.
-        keyUseGiroscope = PlayerPrefs.GetInt("UseGiroscope", 0) == 1? true :false;
+        keyUseGiroscope = PlayerPrefs.GetInt("UseGiroscope", 0) == 1;
     }
 
     public void ButtonPlusSoundSFX()

@@ -155,14 +155,14 @@ public class UIManager : MonoBehaviour
         currentMoney = PlayerPrefs.GetInt(DataInfo.Money);
         mTxtMoney.text = currentMoney.ToString();
         txtMoneyShop.text = currentMoney.ToString() + " $";
-        txt_InfoDialog.text = DataInfo.InfomationLevel[currentLevel] + "";
+        txt_InfoDialog.text = DataInfo.InfomationLevel[currentLevel];
         // The clock text is minutes and seconds, each padded to two digits; 125.7 seconds gives 2
         // and 5, shown as "02:05".
         int mins = Mathf.FloorToInt(currentTime / 60);
         int secs = Mathf.FloorToInt(currentTime - mins*60);
    
         string textTime = string.Format("{0:00}:{1:00}", mins, secs);
-        txtTime.text = textTime+"";
+        txtTime.text = textTime;
         //set Types
         m_SettingGame.setContrloType();
         //ctivete tractor:
@@ -245,7 +245,7 @@ public class UIManager : MonoBehaviour
             int mins = Mathf.FloorToInt(currentTime / 60);
             int secs = Mathf.FloorToInt(currentTime - mins * 60);
             string textTime = string.Format("{0:00}:{1:00}", mins, secs);
-            txtTime.text = textTime + "";
+            txtTime.text = textTime;
             // Time is counted down after it is drawn, so the label lags the real value by one
             // frame.
             currentTime -= Time.deltaTime;
@@ -255,7 +255,7 @@ public class UIManager : MonoBehaviour
             // This branch also runs while the clock is paused or has not started yet, so the label
             // reads "00:00" then too.
             string textTime = string.Format("{0:00}:{1:00}", 0, 0);
-            txtTime.text = textTime + "";
+            txtTime.text = textTime;
         }
     }
     // Some function Base 
