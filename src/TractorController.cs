@@ -40,13 +40,12 @@ public class TractorController : MonoBehaviour
         {
             currentCameraTarget = 0;
         }
-        Rigidbody rb = GetComponent<Rigidbody>();
         // Taken from this object, replacing any inspector value. centerOfMass must be assigned if
         // a Rigidbody is present.
         m_Rigidbody = GetComponent<Rigidbody>();
-        if(rb)
+        if(m_Rigidbody)
         {
-            rb.centerOfMass = centerOfMass.localPosition;
+            m_Rigidbody.centerOfMass = centerOfMass.localPosition;
         }
     }
 
@@ -82,9 +81,7 @@ public class TractorController : MonoBehaviour
         if(followCamera)
         {
             // If followCamera is set, cameraTargets must be non-empty, or the -1 index throws.
-            Vector3 _pos = new Vector3(cameraTargets[currentCameraTarget].transform.position.x,
-                                        cameraTargets[currentCameraTarget].transform.position.y, 
-                                        cameraTargets[currentCameraTarget].transform.position.z);
+            Vector3 _pos = cameraTargets[currentCameraTarget].transform.position;
             // Inside FixedUpdate, deltaTime equals the fixed step. At 0.02 s the camera closes 5%
             // of the gap each step.
             followCamera.transform.position = Vector3.Lerp(followCamera.transform.position, _pos, Time.deltaTime * 2.5f);
