@@ -254,15 +254,15 @@ public class GameManager : MonoBehaviour
     {
         // Both bodies are made kinematic together, and UnPauseGame must restore both along with
         // the timer.
-        m_Tractor.GetComponent<Rigidbody>().isKinematic = true;
-        m_Harvester.GetComponent<Rigidbody>().isKinematic = true;
+        m_Tractor.isKinematic = true;
+        m_Harvester.isKinematic = true;
         UIManager.GetInstance().PauseTime();
     }
 
     public void UnPauseGame()
     {
-        m_Tractor.GetComponent<Rigidbody>().isKinematic = false;
-        m_Harvester.GetComponent<Rigidbody>().isKinematic = false;
+        m_Tractor.isKinematic = false;
+        m_Harvester.isKinematic = false;
         UIManager.GetInstance().UnPauseTime();
     }
 }
