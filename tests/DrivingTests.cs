@@ -10,7 +10,7 @@ public class DrivingTests : GameTest
     static WheelCollider Wheel(string name) => Get<WheelCollider>(name);
 
     [Fact]
-    public void J6_SlidersDriveTheTractor()
+    public void SlidersDriveTheTractor()
     {
         Run("Throttle/SliderCarControl.CheckKeyHold", "slider Throttle 0.5", "wait 0.1");
         Assert.Equal(50f, Wheel("TractorWheelFL").motorTorque);
@@ -34,7 +34,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J6_ReleasedThrottleDecaysSnapsToFullAndReverseClimbsBack()
+    public void ReleasedThrottleDecaysSnapsToFullAndReverseClimbsBack()
     {
         Run("slider Throttle 0.5", "wait 0.2");
         Assert.InRange(Get<Slider>("Throttle").value, 0.25f, 0.35f);
@@ -48,7 +48,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J7_TiltSteersInsteadOfTheSliderAndRollsTheCamera()
+    public void TiltSteersInsteadOfTheSliderAndRollsTheCamera()
     {
         Run("UIManager.ButtonOption", "UIManager.ButtonSetting", "SettingGame.ClickGiroscope");
         Assert.False(Shown("Steering"));
@@ -68,7 +68,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J7_SavedTiltChoiceIsAppliedOnLoad()
+    public void SavedTiltChoiceIsAppliedOnLoad()
     {
         Run("key R");
         PlayerPrefs.SetInt("UseGiroscope", 1);
@@ -78,7 +78,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J8_KeyboardAxesDriveTheCar()
+    public void KeyboardAxesDriveTheCar()
     {
         Run("axis Horizontal 0.5", "axis Vertical 1", "wait 0.1");
         Assert.Equal(20f, Wheel("CarWheelFL").steerAngle);
@@ -92,7 +92,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J9_CameraFollowsBehindAndADragTurnsTheTractor()
+    public void CameraFollowsBehindAndADragTurnsTheTractor()
     {
         Transform rig = Obj("CameraRig").transform, tractor = Obj("Tractor").transform;
         Near(tractor.position + new Vector3(0, 5, -10), rig.position);
@@ -104,7 +104,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J9_KeysCycleCameraTargetsQuitAndLoadTheMenu()
+    public void KeysCycleCameraTargetsQuitAndLoadTheMenu()
     {
         Transform camera = Obj("CarCamera").transform;
         Run("wait 3");
@@ -120,7 +120,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J10_ChangeTruckMovesCameraAndSlidersToTheHarvesterAndBack()
+    public void ChangeTruckMovesCameraAndSlidersToTheHarvesterAndBack()
     {
         Run("UIManager.ChangeTruck", "Throttle/SliderCarControl.CheckKeyHold", "slider Throttle 0.5", "wait 0.1");
         Assert.Same(Obj("Harvester").transform, Get<CameraFollow>("CameraRig").target);
@@ -140,7 +140,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J10_SavedSecondHarvesterIsReplayedAndDriven()
+    public void SavedSecondHarvesterIsReplayedAndDriven()
     {
         Run("key R");
         PlayerPrefs.SetInt("Harvester", 1);
@@ -156,7 +156,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J17_MinimapPlacesAndTurnsIconsAndTheMapPanelOpensAndCloses()
+    public void MinimapPlacesAndTurnsIconsAndTheMapPanelOpensAndCloses()
     {
         Near(new Vector3(-80, -60, 0), Obj("TractorIcon").transform.localPosition);
         Near(new Vector3(-68, -56, 0), Obj("HarvesterIcon").transform.localPosition);
@@ -175,7 +175,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void J18_DayFallsFromItsStartAndTheLightsComeOnAtNight()
+    public void DayFallsFromItsStartAndTheLightsComeOnAtNight()
     {
         RealTimeManager day = Get<RealTimeManager>("DayNight");
         Assert.InRange(day.RealTimeValue, 0.55f, 0.6f);

@@ -8,7 +8,7 @@ using Xunit;
 public class LevelTests : GameTest
 {
     [Fact]
-    public void J4_NewGameShowsTheFirstBriefingMoneyClockAndField()
+    public void NewGameShowsTheFirstBriefingMoneyClockAndField()
     {
         Run("MainMenu.ButtonMainMenu", "MainMenu.ButtonNewGame", "MainMenu.ButtonEasy", "wait 1.2");
         Assert.Equal(2, Engine.SceneIndex);
@@ -23,7 +23,7 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(0, "07:00")]
     [InlineData(1, "05:00")]
-    public void J4_TimeLimitFollowsDifficultyAndTheLevelObjectIsShown(int difficulty, string clock)
+    public void TimeLimitFollowsDifficultyAndTheLevelObjectIsShown(int difficulty, string clock)
     {
         StartLevel(2, difficulty);
         Run("UIManager.TapTobeContinue");
@@ -34,7 +34,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J5_LevelOneCompletesWhenTheClockRunsOutAndLeadsToLevelTwo()
+    public void LevelOneCompletesWhenTheClockRunsOutAndLeadsToLevelTwo()
     {
         StartLevel(0);
         Run("UIManager.TapTobeContinue", "wait 5.5");
@@ -52,7 +52,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J5_OtherLevelsFailWhenTheClockRunsOutAndAreReplayed()
+    public void OtherLevelsFailWhenTheClockRunsOutAndAreReplayed()
     {
         StartLevel(2, 1);
         Run("UIManager.TapTobeContinue", "wait 301");
@@ -66,7 +66,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J19_OptionsPauseTheGameAndItsPanelsSwitch()
+    public void OptionsPauseTheGameAndItsPanelsSwitch()
     {
         StartLevel(0);
         Run("UIManager.TapTobeContinue", "UIManager.ButtonOption", "wait 1");
@@ -99,7 +99,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J22_AchievementUnlockedByTheDialogShowsActiveWhenThePanelFirstOpens()
+    public void AchievementUnlockedByTheDialogShowsActiveWhenThePanelFirstOpens()
     {
         StartLevel(2);
         Run("UIManager.TapTobeContinue", "enter Tractor ConnectTrailer", "enter Tractor CheckLevel3", "enter Tractor EndLevel3");
@@ -114,7 +114,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J22_AchievementsNeedEnoughTimeLeft()
+    public void AchievementsNeedEnoughTimeLeft()
     {
         StartLevel(3);
         Run("UIManager.TapTobeContinue", "UIManager.UnLockArchiement 3");
@@ -124,7 +124,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J23_MoneyIsStoredShownAndTheLabelPunches()
+    public void MoneyIsStoredShownAndTheLabelPunches()
     {
         StartLevel(0);
         Run("UIManager.PlusMoney 100");
@@ -142,7 +142,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J26_InterstitialIsShownAndTrackedWhenReadyElseTheFailureIsTracked()
+    public void InterstitialIsShownAndTrackedWhenReadyElseTheFailureIsTracked()
     {
         StartLevel(0);
         Run("UIManager.TapTobeContinue");

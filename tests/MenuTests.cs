@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J1_FirstLaunchSeedsKeysPlaysTheSoundtrackAndSwitchesPanels()
+    public void FirstLaunchSeedsKeysPlaysTheSoundtrackAndSwitchesPanels()
     {
         Assert.Equal(1f, PlayerPrefs.GetFloat("SoundSFX"));
         Assert.Equal(1f, PlayerPrefs.GetFloat("SoundMusic"));
@@ -28,7 +28,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J1_SavedValuesAreKeptAndApplied()
+    public void SavedValuesAreKeptAndApplied()
     {
         PlayerPrefs.SetInt("Money", 5000);
         PlayerPrefs.SetFloat("SoundMusic", 0.25f);
@@ -40,7 +40,7 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData("MainMenu.ButtonEasy", 0)]
     [InlineData("MainMenu.ButtonNomal", 1)]
-    public void J2_NewGameStoresTheDifficultyAndLoadsSceneOne(string button, int difficulty)
+    public void NewGameStoresTheDifficultyAndLoadsSceneOne(string button, int difficulty)
     {
         PlayerPrefs.SetInt("CurrentLevel", 4);
         Run("MainMenu.ButtonMainMenu", "MainMenu.ButtonNewGame", button);
@@ -50,7 +50,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_ContinueKeepsTheStoredLevel()
+    public void ContinueKeepsTheStoredLevel()
     {
         PlayerPrefs.SetInt("CurrentLevel", 4);
         Run("MainMenu.ButtonMainMenu", "MainMenu.ButtonContinue");
@@ -59,7 +59,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_LoadingLoadsTheGameSceneAfterOneSecond()
+    public void LoadingLoadsTheGameSceneAfterOneSecond()
     {
         Run("MainMenu.ButtonMainMenu", "MainMenu.ButtonNewGame", "MainMenu.ButtonEasy", "wait 0.9");
         Assert.Equal(1, Engine.SceneIndex);
@@ -68,7 +68,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J24_LoadingMenuInstantiatesTheMissionsThenShowsTheGamingMenu()
+    public void LoadingMenuInstantiatesTheMissionsThenShowsTheGamingMenu()
     {
         Run("Farming_UI.Active 1");
         Assert.True(Shown("LoadingMenu"));
@@ -86,7 +86,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J25_EachClipPlaysOnANamedObject()
+    public void EachClipPlaysOnANamedObject()
     {
         Run("Farming_Sound.BackgroundMusicPlay", "Farming_Sound.MissionFailPlay");
         AudioSource music = Get<AudioSource>("background music");

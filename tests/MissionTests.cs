@@ -4,7 +4,7 @@ using Xunit;
 public class MissionTests : GameTest
 {
     [Fact]
-    public void J11_HitchAndUnhitchThePlow()
+    public void HitchAndUnhitchThePlow()
     {
         StartLevel(1);
         Run("enter Tractor ConnectPlow");
@@ -25,7 +25,7 @@ public class MissionTests : GameTest
     [InlineData("ConnectTrailer", "FreeTrailer", "Trailer", "TrailerPanel")]
     [InlineData("ConnectWater", "FreeWater", "TrailerWater", "WaterPanel")]
     [InlineData("ConnectSowing", "FreeSowing", "TrailerSowing", "SowingPanel")]
-    public void J11_EachImplementSwapsInWithItsOwnPanel(string hitch, string free, string attached, string panel)
+    public void EachImplementSwapsInWithItsOwnPanel(string hitch, string free, string attached, string panel)
     {
         StartLevel(1);
         Run("enter Tractor " + hitch);
@@ -39,7 +39,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J12_PlowingCountsEachPatchOnceAndCompletesLevelOne()
+    public void PlowingCountsEachPatchOnceAndCompletesLevelOne()
     {
         StartLevel(1);
         Run("UIManager.TapTobeContinue", "enter Tractor ConnectPlow", "UIManager.PlowActive");
@@ -57,7 +57,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J12_PlowClearsCutRiceAndCompletesLevelEight()
+    public void PlowClearsCutRiceAndCompletesLevelEight()
     {
         StartLevel(8);
         Assert.False(Shown("Field"));
@@ -72,7 +72,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J13_SowingCountsOnlyWhileActiveAndCompletesLevelThree()
+    public void SowingCountsOnlyWhileActiveAndCompletesLevelThree()
     {
         StartLevel(3);
         Run("UIManager.TapTobeContinue", "enter Tractor ConnectSowing", "enter TrailerSowing Patch0");
@@ -87,7 +87,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J14_WateringCountsOnlyWhileEnabledAndCompletesLevelFive()
+    public void WateringCountsOnlyWhileEnabledAndCompletesLevelFive()
     {
         StartLevel(5);
         Assert.True(Shown("FieldRiceYoung"));
@@ -104,7 +104,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J15_HarvestDeliverAndSellTheWheatToCompleteLevelSeven()
+    public void HarvestDeliverAndSellTheWheatToCompleteLevelSeven()
     {
         StartLevel(7);
         Assert.True(Shown("HarvestRice") && Shown("FieldRice"));
@@ -128,7 +128,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J15_ClosingThePipeEarlyDeliversPartOfTheLoad()
+    public void ClosingThePipeEarlyDeliversPartOfTheLoad()
     {
         StartLevel(7);
         EnterEach("Harvester", "Wheat", 0, 10);
@@ -146,7 +146,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J15_TrashEffectLastsPointSevenSecondsAWheat()
+    public void TrashEffectLastsPointSevenSecondsAWheat()
     {
         StartLevel(7);
         EnterEach("Harvester", "Wheat", 0, 3);
@@ -157,7 +157,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J16_LevelTwoCarriesTheSeedsBetweenCheckpoints()
+    public void LevelTwoCarriesTheSeedsBetweenCheckpoints()
     {
         StartLevel(2);
         Run("UIManager.TapTobeContinue", "enter Tractor CheckLevel3");
@@ -173,7 +173,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J16_LevelFourTakesThePigsToTheCage()
+    public void LevelFourTakesThePigsToTheCage()
     {
         StartLevel(4);
         Assert.True(Shown("CheckPig"));
@@ -185,7 +185,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J16_LevelSixSellsThePigsFor150()
+    public void LevelSixSellsThePigsFor150()
     {
         StartLevel(6);
         Assert.True(Shown("PigInCage") && Shown("CheckLevel7"));
@@ -198,7 +198,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void J16_LevelNineSellsTheWheatEndsTheGameAndReturnsToTheMenu()
+    public void LevelNineSellsTheWheatEndsTheGameAndReturnsToTheMenu()
     {
         StartLevel(9);
         Run("UIManager.TapTobeContinue", "enter Tractor ConnectTrailer", "enter Tractor CheckLevel10");

@@ -12,7 +12,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J20_SoundStepsAreSavedAppliedAndBounded()
+    public void SoundStepsAreSavedAppliedAndBounded()
     {
         Run("UIManager.ButtonOption", "UIManager.ButtonSetting", "SettingGame.ButtonMinusSoundSFX");
         Assert.Equal(0.75f, PlayerPrefs.GetFloat("SoundSFX"));
@@ -30,7 +30,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J21_BuyingTractorTwoTakesMoneyRepaintsAndIsReplayed()
+    public void BuyingTractorTwoTakesMoneyRepaintsAndIsReplayed()
     {
         Run("UIManager.BtnShop");
         Assert.True(Shown("ShopPanel"));
@@ -60,7 +60,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J21_TheHarvesterIsOnlySwappedOnceBoughtForAThousand()
+    public void TheHarvesterIsOnlySwappedOnceBoughtForAThousand()
     {
         Run("UIManager.BtnShop", "UIManager.ChoooseHarveter2");
         Assert.True(Shown("Harvester1"));
@@ -85,7 +85,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void J21_TractorThreeCostsAThousandAndNeedsTheMoney()
+    public void TractorThreeCostsAThousandAndNeedsTheMoney()
     {
         Run("UIManager.SetMoney 900", "UIManager.ChooseTractor3");
         Assert.False(Get<Button>("m_buttonBuyTractor3").interactable);

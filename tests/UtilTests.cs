@@ -4,7 +4,7 @@ using Xunit;
 public class UtilTests : GameTest
 {
     [Fact]
-    public void J27_RatingIsDoneOnlyAfterSetRatingDone()
+    public void RatingIsDoneOnlyAfterSetRatingDone()
     {
         Assert.False(RateUsUtil.isRatingDone());
         RateUsUtil.showDialog();
